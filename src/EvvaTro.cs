@@ -104,6 +104,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				MASTERLIST[5].Clear();
 				MASTERLIST[6].Clear();
 				MASTERLIST[7].Clear();
+				// Drawing waits again for this load's second-to-last bar.
+				bInitialized = false; 
 				
 				// The order of these calls fixes the BarsInProgress numbers: 1, 2, 3, 5, 10, 15,
 				// 30 and 60 minutes become series 1 to 8. The mappings in Configure,
@@ -125,7 +127,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				{
 					// When the chart period is not one of the eight listed minutes, neither value
 					// changes here, and the field defaults of series 1 and 1 minute stay in force.
-					tChartTimeFrameInMinutes = BarsPeriod.Value; 
+					if (new[] { 1, 2, 3, 5, 10, 15, 30, 60 }.Contains(BarsPeriod.Value))
+						tChartTimeFrameInMinutes = BarsPeriod.Value; 
 					if (tChartTimeFrameInMinutes == 1)
 					{
 						nBarsInProgress = 1; 
@@ -486,13 +489,6 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			
 			if (BarsInProgress != 0)
 			{
-				// The swing plot keeps the last swing value until a new one appears. A difference
-				// between bar nLookBack and nLookBack + 1 therefore means a new swing was
-				// confirmed at bar nLookBack.
-				dSwingLowCurrent = Swing(nLookBack).SwingLow[nLookBack] ; 
-				dSwingHighCurrent = Swing(nLookBack).SwingHigh[nLookBack] ; 
-				dSwingLowFuture = Swing(nLookBack).SwingLow[nLookBack + 1]; 
-				dSwingHighFuture = Swing(nLookBack).SwingHigh[nLookBack + 1]; 
 				nDaysBack1 = DaysBackSearch1; 
 				nDaysBack2 = DaysBackSearch2; 
 				nDaysBack3 = DaysBackSearch3; 
@@ -500,6 +496,13 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				
 				if (CurrentBar > nLookBack )
 				{
+					// The swing plot keeps the last swing value until a new one appears. A difference
+					// between bar nLookBack and nLookBack + 1 therefore means a new swing was
+					// confirmed at bar nLookBack.
+					dSwingLowCurrent = Swing(nLookBack).SwingLow[nLookBack] ; 
+					dSwingHighCurrent = Swing(nLookBack).SwingHigh[nLookBack] ; 
+					dSwingLowFuture = Swing(nLookBack).SwingLow[nLookBack + 1]; 
+					dSwingHighFuture = Swing(nLookBack).SwingHigh[nLookBack + 1]; 
 					if (dSwingHighCurrent != dSwingHighFuture) //Higher Highs  Bearish candle
 					{
 						// A day offset of 0 means that search is turned off. The setters clamp
@@ -1053,10 +1056,6 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			
 			if (BarsInProgress != 0)
 			{
-				dSwingLowCurrent = Swing(nLookBack).SwingLow[nLookBack] ; 
-				dSwingHighCurrent = Swing(nLookBack).SwingHigh[nLookBack] ; 
-				dSwingLowFuture = Swing(nLookBack).SwingLow[nLookBack + 1]; 
-				dSwingHighFuture = Swing(nLookBack).SwingHigh[nLookBack + 1]; 
 				nDaysBack1 = DaysBackSearch1; 
 				nDaysBack2 = DaysBackSearch2; 
 				nDaysBack3 = DaysBackSearch3; 
@@ -1064,6 +1063,10 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				
 				if (CurrentBar > nLookBack )
 				{
+					dSwingLowCurrent = Swing(nLookBack).SwingLow[nLookBack] ; 
+					dSwingHighCurrent = Swing(nLookBack).SwingHigh[nLookBack] ; 
+					dSwingLowFuture = Swing(nLookBack).SwingLow[nLookBack + 1]; 
+					dSwingHighFuture = Swing(nLookBack).SwingHigh[nLookBack + 1]; 
 					if (dSwingHighCurrent != dSwingHighFuture) //Higher Highs  Bearish candle
 					{
 						if (nDaysBack1 != 0)
@@ -1209,7 +1212,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						
 						if (bUseEMA)
 						{
-							if (EMA(nEMASwing)[nNumberOfBar] > Bars.GetClose(nNumberOfBar))
+							if (EMA(nEMASwing)[nNumberOfBar] > Close[nNumberOfBar])
 							{
 								TradeList.Add(new BaseLineInfo(nCurrentClose,nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Down Trend", nHighValue, nLowValue, nNetStopLoss));  
 							}
@@ -1239,7 +1242,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						
 						if (bUseEMA )
 						{
-							if (EMA(nEMASwing)[nNumberOfBar] < Bars.GetClose(nNumberOfBar))
+							if (EMA(nEMASwing)[nNumberOfBar] < Close[nNumberOfBar])
 							{
 								TradeList.Add(new BaseLineInfo(nCurrentClose,nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Up Trend", nHighValue, nLowValue, nNetStopLoss));  
 							}
