@@ -49,13 +49,13 @@ public class JobTests
 		EvvaTro indicator = new EvvaTro();
 		Charts.Run(indicator, Charts.Waves16);
 		DateTime high = Charts.Start.AddHours(10).AddMinutes(10);
-		Func<DateTime, IEnumerable<int>> at = time => indicator.Pivots(3).Where(p => p.Time == time).Select(p => p.PivotType);
 		List<EvvaTro.CalvilioPivotPoint> pivots = indicator.Pivots(3);
+		Func<DateTime, IEnumerable<int>> at = time => pivots.Where(p => p.Time == time).Select(p => p.PivotType);
 		Assert.Equal(new[] { -1 }, at(high.AddDays(7)));
 		Assert.Equal(new[] { -1, -1 }, at(high.AddDays(14)));
 		Assert.Equal(new[] { 1 }, at(high.AddDays(7).AddMinutes(30)));
 		Assert.All(pivots, p => Assert.Equal(p.PivotType == -1 ? 10 : 40, p.Time.Minute));
-		Assert.Empty(pivots.Where(p => p.Time < Charts.Start.AddDays(7)));
+		Assert.DoesNotContain(pivots, p => p.Time < Charts.Start.AddDays(7));
 	}
 
 	[Fact]
