@@ -50,16 +50,16 @@ namespace NinjaTrader.NinjaScript.Indicators
 		[XmlIgnore] public Dictionary<string, DrawingObject> DrawObjects { get; private set; }
 		[XmlIgnore] public List<Bars> BarsArray { get; private set; }
 		[XmlIgnore] public int BarsInProgress { get; internal set; }
-		[XmlIgnore] public BarsPeriod BarsPeriod { get { return BarsArray[0].BarsPeriod; } }
-		[XmlIgnore] public Bars Bars { get { return BarsArray[BarsInProgress]; } }
-		[XmlIgnore] public int CurrentBar { get { return Bars.CurrentBar; } }
-		[XmlIgnore] public int[] CurrentBars { get { return BarsArray.Select(b => b.CurrentBar).ToArray(); } }
-		[XmlIgnore] public Series<DateTime> Time { get { return Bars.Time; } }
-		[XmlIgnore] public Series<double> High { get { return Bars.High; } }
-		[XmlIgnore] public Series<double> Low { get { return Bars.Low; } }
-		[XmlIgnore] public Series<double> Close { get { return Bars.Close; } }
-		[XmlIgnore] public double TickSize { get { return Host.TickSize; } }
-		[XmlIgnore] public Instrument Instrument { get { return Host.Instrument; } }
+		public BarsPeriod BarsPeriod { get { return BarsArray[0].BarsPeriod; } }
+		public Bars Bars { get { return BarsArray[BarsInProgress]; } }
+		public int CurrentBar { get { return Bars.CurrentBar; } }
+		public int[] CurrentBars { get { return BarsArray.Select(b => b.CurrentBar).ToArray(); } }
+		public Series<DateTime> Time { get { return Bars.Time; } }
+		public Series<double> High { get { return Bars.High; } }
+		public Series<double> Low { get { return Bars.Low; } }
+		public Series<double> Close { get { return Bars.Close; } }
+		public double TickSize { get { return Host.TickSize; } }
+		public Instrument Instrument { get { return Host.Instrument; } }
 
 		/// <summary>The background of the primary bar in progress.</summary>
 		[XmlIgnore]
