@@ -51,8 +51,8 @@ static class Charts
 	public static string Waves16 { get { return Bars("waves", 16 * Day, Waves); } }
 
 	/// <summary>Applies EvvaTro to a chart, where the licence is refused, then gives it the settings and
-	/// begins behind the check: loads the bars and keeps the chart open for the given seconds.</summary>
-	public static ChartHost Run(EvvaTro indicator, string bars, int minutes = 5, Action<EvvaTro> set = null, double open = 0)
+	/// begins behind the check: loads the bars, then closes the chart.</summary>
+	public static ChartHost Run(EvvaTro indicator, string bars, int minutes = 5, Action<EvvaTro> set = null)
 	{
 		ChartHost chart = new ChartHost(bars, minutes);
 		Assert.False(chart.Apply(indicator));
@@ -60,7 +60,7 @@ static class Charts
 			set(indicator);
 		chart.Load(indicator);
 		Assert.DoesNotContain(chart.Output, line => line.StartsWith("Error"));
-		chart.Open(indicator, open);
+		chart.Open(indicator, 0);
 		return chart;
 	}
 
