@@ -299,8 +299,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			// bars, neither branch runs and the background and sound stay as they were.
 			if (EMA(nColorSwitchStrength)[0] > EMA(nColorSwitchStrength)[1] && BarsInProgress == 0 && CurrentBars[0] > 1)
 			{
-				// Both branches set nSoundNumber to 1, and nothing shown sets it back. So at most
-				// one sound plays over the life of the indicator, whichever trend comes first.
+				// nSoundNumber remembers the last sound: 1 after the buy file, 2 after the sell file.
+				// So each file plays once when its trend first shows and again at every change.
 				if (nSoundNumber != 1 && bPlaySound)
 				{
 					base.PlaySound (BuySoundFile); 
@@ -323,10 +323,10 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			}
 			else if (EMA(nColorSwitchStrength)[0] < EMA(nColorSwitchStrength)[1] && BarsInProgress == 0 && CurrentBars[0] > 1)
 			{
-				if (nSoundNumber != 1 && bPlaySound)
+				if (nSoundNumber != 2 && bPlaySound)
 				{
 					base.PlaySound (SellSoundFile); 
-					nSoundNumber = 1; 
+					nSoundNumber = 2; 
 				}
 				if (bShowTrendBackground) 
 				{
@@ -449,7 +449,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			int nList = 0; 
 			
 			// The list number is BarsInProgress - 1. While a series has too few bars, nList stays
-			// 0, but nothing is added anyway because CurrentBar > nLookBack fails first.
+			// 0, but nothing is added anyway because the same CurrentBar > nLookBack + 2 check
+			// guards the adds below.
 			if (BarsInProgress == 1  & CurrentBar > nLookBack + 2)
 			{
 				
@@ -494,7 +495,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				nDaysBack3 = DaysBackSearch3; 
 				nDaysBack4 = DaysBackSearch4; 
 				
-				if (CurrentBar > nLookBack )
+				if (CurrentBar > nLookBack + 2)
 				{
 					// The swing plot keeps the last swing value until a new one appears. A difference
 					// between bar nLookBack and nLookBack + 1 therefore means a new swing was
@@ -584,8 +585,15 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			MASTERLIST[nBarsInProgress - 1] = MASTERLIST[nBarsInProgress - 1].OrderBy(o=>o.Time).ToList();  
 			
 			
-			// Reading index 1 needs at least two stored pivots. The loop also starts at index 1,
-			// so element 0 never takes part in any average.
+			// Reading index 1 needs at least two stored pivots. With fewer there is nothing to
+			// draw, and the draw list is left empty.
+			if (MASTERLIST[nBarsInProgress - 1].Count < 2)
+			{
+				drawList.Clear(); 
+				return; 
+			}
+			// Index 1 starts the first run and the loop goes on from index 2, so element 0
+			// never takes part in any average and element 1 counts once.
 			int nValue = MASTERLIST[nBarsInProgress - 1][1].PivotType; 
 			int n = 1; 
 			// Times are averaged as OLE Automation dates, which are days as a double. For example,
@@ -601,7 +609,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			
 			// The loop stops two short of the end, and a run is only written out when a pivot of
 			// the other type appears. The last run therefore never reaches drawList.
-			for ( int i = 1; i < MASTERLIST[nBarsInProgress - 1].Count - 2; i++)
+			for ( int i = 2; i < MASTERLIST[nBarsInProgress - 1].Count - 2; i++)
 			{
 				if (MASTERLIST[nBarsInProgress - 1][i].PivotType == nValue)
 				{
@@ -684,7 +692,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			
 			// Element 0 and the last element are skipped. Drawing reads drawList[i + 1] as the end
 			// of each interval, so the last element can only act as an end.
-			for (int i = 1; i < drawList.Count - 1; i++)
+			int nLastIndex = drawList.Count - 1; 
+			for (int i = 1; i < nLastIndex; i++)
 			{
 				if (drawList[i].Time > Time[0].AddHours(-1 *nHoursLookBack))
 				{
@@ -697,12 +706,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 							bPriceDrawn = true; 
 						}
 						
-						// Once the limit of future times is reached, i is moved to the last index.
-						// The current pivot is still drawn, and then the loop ends.
+						// Once the limit of future times is reached, the loop's end moves to just
+						// after this index. The current pivot is still drawn, and then the loop ends.
 						if (n == nNumberOfTimesAhead )
 						{
 							
-							i = drawList.Count - 1; 		
+							nLastIndex = i + 1; 		
 						}
 						n = n + 1 ; 
 						
@@ -777,7 +786,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									// predicted pivot. For a long, one spans one ATR below
 									// Close[1] and the other three ATRs above it. The CurrentBar
 									// in the tag makes each set unique.
-									Draw.Rectangle(this , "ATRR" + CurrentBar.ToString(), tATRTimeStart, Close[1], tATRTimeEnd, Close[1] - dATRRange, Brushes.Green);
+									Draw.Rectangle(this , "ATRR" + CurrentBar.ToString(), tATRTimeStart, Close[1], tATRTimeEnd, Close[1] - dATRRange, Brushes.Red);
 									
 									Draw.Rectangle(this , "ATRR1" + CurrentBar.ToString(), tATRTimeStart, Close[1], tATRTimeEnd, Close[1] + dATRRange * 3, Brushes.Green);
 								}
@@ -878,7 +887,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 							if (bDrawLine)
 							{
 								double kValue = Bars.GetHigh(Bars.GetBar(drawList[i].Time)) + nAvgDotOffset * TickSize; 
-								Draw.Line(this, "Line", false, drawList[i].Time, kValue , drawList[i + 1].Time, kValue, eLongBrushColor, DashStyleHelper.Dash, 2, true);
+								Draw.Line(this, "Line", false, drawList[i].Time, kValue , drawList[i + 1].Time, kValue, eShortBrushColor, DashStyleHelper.Dash, 2, true);
 								bDrawLine = false; 
 							}
 						}
@@ -1061,7 +1070,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				nDaysBack3 = DaysBackSearch3; 
 				nDaysBack4 = DaysBackSearch4; 
 				
-				if (CurrentBar > nLookBack )
+				if (CurrentBar > nLookBack + 2)
 				{
 					dSwingLowCurrent = Swing(nLookBack).SwingLow[nLookBack] ; 
 					dSwingHighCurrent = Swing(nLookBack).SwingHigh[nLookBack] ; 

@@ -129,7 +129,7 @@ public class JobTests
 	[Theory]
 	[InlineData(1)]
 	[InlineData(-1)]
-	public void TrendColoursTheBackgroundAndSoundsOnce(int sign)
+	public void TrendColoursTheBackgroundAndSoundsAtEachChange(int sign)
 	{
 		EvvaTro indicator = new EvvaTro();
 		ChartHost chart = Charts.Run(indicator, Charts.Bars("turn" + sign, 4 * Charts.Day, Charts.Turn(sign)), 5, i => { i.ShowTrendBackground = true; i.PlaySound = true; });
@@ -137,7 +137,9 @@ public class JobTests
 		Assert.Equal(sign > 0 ? "#FF008000" : "#FFFF0000", first.Color);
 		Assert.Equal(sign > 0 ? "#FFFF0000" : "#FF008000", last.Color);
 		Assert.Equal(0.1, first.Opacity);
-		Assert.Equal(new[] { sign > 0 ? indicator.BuySoundFile : indicator.SellSoundFile }, chart.Sounds);
+		Assert.Equal(sign > 0 ? indicator.BuySoundFile : indicator.SellSoundFile, chart.Sounds.First());
+		Assert.Equal(sign > 0 ? indicator.SellSoundFile : indicator.BuySoundFile, chart.Sounds.Last());
+		Assert.All(chart.Sounds.Skip(1).Zip(chart.Sounds, (sound, before) => sound != before), Assert.True);
 	}
 
 	[Fact]

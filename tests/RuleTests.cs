@@ -58,6 +58,10 @@ public class RuleTests
 		Charts.Run(indicator, Charts.Bars("hours7", 7 * 60, Charts.Waves));
 		Assert.Empty(indicator.Pivots(7));
 		Assert.NotEmpty(indicator.Pivots(3));
+
+		EvvaTro hourly = new EvvaTro();
+		Charts.Run(hourly, Charts.Bars("hours7", 7 * 60, Charts.Waves), 5, i => { i.UseFixedTime = true; i.eCalvilioTimeToCheck = eCalvilioTimeSearch1.SIXTY; });
+		Assert.Empty(hourly.DrawObjects);
 	}
 
 	[Theory]
@@ -82,6 +86,7 @@ public class RuleTests
 		var arrows = indicator.Drawn("ArrowUp", "ArrowDown");
 		Assert.Equal(10, arrows.Count(a => a.Time < now));
 		Assert.Equal(4, arrows.Count(a => a.Time >= now));
+		Assert.True(arrows.Last().Time < now.AddHours(2));
 		Assert.True(arrows.First().Time > now.AddHours(-5));
 	}
 
@@ -122,7 +127,7 @@ public class RuleTests
 		var above = indicator.DrawObjects["ATRR1" + bar];
 		double close = bars.GetClose(bar - 1), range = close - below.EndY;
 		Assert.True(range > 0);
-		Assert.Equal(new object[] { close, close, Brushes.Green, Brushes.Green }, new object[] { below.Y, above.Y, below.Brush, above.Brush });
+		Assert.Equal(new object[] { close, close, Brushes.Red, Brushes.Green }, new object[] { below.Y, above.Y, below.Brush, above.Brush });
 		Assert.Equal(close + 3 * range, above.EndY, 6);
 	}
 
