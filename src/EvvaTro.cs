@@ -1149,7 +1149,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		/// </summary>
 		public void getStats()
 		{
-			double nDiff = 0; 
+			double dDiff = 0; 
 			
 			
 			
@@ -1163,48 +1163,46 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				else
 				{
 					
-					double nCurrentClose = 0; 
-					double nEndClose = 0; 
+					double dCurrentClose = 0; 
+					double dEndClose = 0; 
 					
-					double nMax = 0; 
-					double nMin = 0; 
+					double dMax = 0; 
+					double dMin = 0; 
 					
 					
-					nCurrentClose = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
-					nEndClose = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i + 1].Time )  ); 
+					dCurrentClose = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
+					dEndClose = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i + 1].Time )  ); 
 					
-					nMax = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
-					nMin = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
-					DateTime tTemporaryTime = drawList[i].Time; 
+					dMax = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
+					dMin = BarsArray[0].GetClose( BarsArray[0].GetBar(drawList[i].Time )  ); 
+					DateTime tStepTime = drawList[i].Time; 
 					
-					while (tTemporaryTime <=  drawList[i + 1].Time)
+					while (tStepTime <=  drawList[i + 1].Time)
 					{
-						if (BarsArray[0].GetHigh( BarsArray[0].GetBar( tTemporaryTime)) > nMax)
+						if (BarsArray[0].GetHigh( BarsArray[0].GetBar( tStepTime)) > dMax)
 						{
-							nMax = BarsArray[0].GetHigh(BarsArray[0].GetBar (tTemporaryTime)); 
+							dMax = BarsArray[0].GetHigh(BarsArray[0].GetBar (tStepTime)); 
 						}
-						if (BarsArray[0].GetLow( BarsArray[0].GetBar( tTemporaryTime)) < nMin)
+						if (BarsArray[0].GetLow( BarsArray[0].GetBar( tStepTime)) < dMin)
 						{
-							nMin = BarsArray[0].GetLow( BarsArray[0].GetBar (tTemporaryTime)); 
+							dMin = BarsArray[0].GetLow( BarsArray[0].GetBar (tStepTime)); 
 						}
-						tTemporaryTime =  tTemporaryTime.AddMinutes(tChartTimeFrameInMinutes); 
+						tStepTime =  tStepTime.AddMinutes(tChartTimeFrameInMinutes); 
 					}
 					
 					// Excursions are measured in ticks from the starting close. For example, a
 					// high 1.25 above with a TickSize of 0.25 gives 5.
-					int nHighValue = (int) ((  nMax - nCurrentClose ) / TickSize); 
-					int nLowValue = (int) ((  nCurrentClose - nMin ) / TickSize); 
+					int nHighValue = (int) ((  dMax - dCurrentClose ) / TickSize); 
+					int nLowValue = (int) ((  dCurrentClose - dMin ) / TickSize); 
 					
 					int nNumberOfBar = CurrentBar - Bars.GetBar(drawList[i].Time); 
-					int nLastBar = CurrentBar; 
 					
-					int nBarotherSide = Bars.GetBar(drawList[i + 1].Time); 
 					
 					if (drawList[i].PivotType == -1)
 					{
 						
-						nDiff = nCurrentClose - nEndClose; 	
-						int nTicks = (int) (nDiff / TickSize); 
+						dDiff = dCurrentClose - dEndClose; 	
+						int nTicks = (int) (dDiff / TickSize); 
 						int nNetStopLoss = 0; 
 						// For a short, the result is the fixed stop size whenever the run-up
 						// reached it, and the raw tick result otherwise. The long case below uses
@@ -1223,22 +1221,22 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						{
 							if (EMA(nEMASwing)[nNumberOfBar] > Close[nNumberOfBar])
 							{
-								TradeList.Add(new BaseLineInfo(nCurrentClose,nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Down Trend", nHighValue, nLowValue, nNetStopLoss));  
+								TradeList.Add(new BaseLineInfo(dCurrentClose,dEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Down Trend", nHighValue, nLowValue, nNetStopLoss));  
 							}
 						}
 						else
 						{
-							TradeList.Add(new BaseLineInfo(nCurrentClose,nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Down Trend", nHighValue, nLowValue, nNetStopLoss));
+							TradeList.Add(new BaseLineInfo(dCurrentClose,dEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Down Trend", nHighValue, nLowValue, nNetStopLoss));
 						}
 						
 						
-						Draw.Dot(this, "dot" + i, false, drawList[i].Time, nCurrentClose, Brushes.Yellow); 
+						Draw.Dot(this, "dot" + i, false, drawList[i].Time, dCurrentClose, Brushes.Yellow); 
 						
 					}
 					else
 					{
-						nDiff = nEndClose - nCurrentClose; 	
-						int nTicks = (int) ( nDiff / TickSize); 
+						dDiff = dEndClose - dCurrentClose; 	
+						int nTicks = (int) ( dDiff / TickSize); 
 						int nNetStopLoss = 0; 
 						if (nLowValue >= nStopLossSize)
 						{
@@ -1253,16 +1251,16 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						{
 							if (EMA(nEMASwing)[nNumberOfBar] < Close[nNumberOfBar])
 							{
-								TradeList.Add(new BaseLineInfo(nCurrentClose,nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Up Trend", nHighValue, nLowValue, nNetStopLoss));  
+								TradeList.Add(new BaseLineInfo(dCurrentClose,dEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes, Instrument.MasterInstrument.Name, "Up Trend", nHighValue, nLowValue, nNetStopLoss));  
 							}
 						}
 						else
 						{
-							TradeList.Add(new BaseLineInfo(nCurrentClose , nEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes , Instrument.MasterInstrument.Name, "Up Trend", nHighValue, nLowValue, nNetStopLoss));
+							TradeList.Add(new BaseLineInfo(dCurrentClose , dEndClose, drawList[i].Time, nTicks,tChartTimeFrameInMinutes , Instrument.MasterInstrument.Name, "Up Trend", nHighValue, nLowValue, nNetStopLoss));
 						}
 						
 						
-						Draw.Dot(this,  "dot" + i, false, drawList[i].Time, nCurrentClose, Brushes.Yellow); 
+						Draw.Dot(this,  "dot" + i, false, drawList[i].Time, dCurrentClose, Brushes.Yellow); 
 						
 					}
 					
