@@ -594,7 +594,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			}
 			// Index 1 starts the first run and the loop goes on from index 2, so element 0
 			// never takes part in any average and element 1 counts once.
-			int nValue = MASTERLIST[nBarsInProgress - 1][1].PivotType; 
+			int nRunType = MASTERLIST[nBarsInProgress - 1][1].PivotType; 
 			int n = 1; 
 			// Times are averaged as OLE Automation dates, which are days as a double. For example,
 			// 10:00 and 10:20 on the same day average to 10:10.
@@ -602,7 +602,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			
 			
 			int nMinuteOffset = 0; 
-			int tPriceSubMinutes =0; 
+			int nMinutesPastHour =0; 
 			
 			
 			drawList.Clear(); 
@@ -611,7 +611,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			// the other type appears. The last run therefore never reaches drawList.
 			for ( int i = 2; i < MASTERLIST[nBarsInProgress - 1].Count - 2; i++)
 			{
-				if (MASTERLIST[nBarsInProgress - 1][i].PivotType == nValue)
+				if (MASTERLIST[nBarsInProgress - 1][i].PivotType == nRunType)
 				{
 					
 					dTotalTime = dTotalTime + MASTERLIST[nBarsInProgress - 1][i].Time.ToOADate(); 
@@ -625,38 +625,38 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					DateTime dt = DateTime.FromOADate(dTotalTime); 
 					
 					// Fix time to Zero 
-					DateTime tParent = new DateTime(dt.Year,dt.Month,dt.Day,dt.Hour,dt.Minute,0); 
+					DateTime tRoundedTime = new DateTime(dt.Year,dt.Month,dt.Day,dt.Hour,dt.Minute,0); 
 					
-					tPriceSubMinutes = tParent.Minute; 
+					nMinutesPastHour = tRoundedTime.Minute; 
 					// Rounding to the timeframe: take the hour, then add the minutes floored to a
 					// multiple of the bucket. For example, 10:37 with 15 minutes gives
 					// floor(37/15) = 2, so 30, and the result is 10:30.
-					tParent = tParent.AddMinutes(-1 * tPriceSubMinutes); 
+					tRoundedTime = tRoundedTime.AddMinutes(-1 * nMinutesPastHour); 
 					
 					// Find nearest  tChartTimeFrameInMinutes 
-					nMinuteOffset = (int) Math.Floor(  (double) tPriceSubMinutes / (double) tChartTimeFrameInMinutes   ) * tChartTimeFrameInMinutes; 
-					tParent = tParent.AddMinutes(  nMinuteOffset); 
+					nMinuteOffset = (int) Math.Floor(  (double) nMinutesPastHour / tChartTimeFrameInMinutes   ) * tChartTimeFrameInMinutes; 
+					tRoundedTime = tRoundedTime.AddMinutes(  nMinuteOffset); 
 					
 					if (bShiftSignalTime)
 					{
 						// The shift is measured in bars of the working timeframe. The default of
 						// -1 with 15 minutes moves 10:30 to 10:15.
-						tParent = tParent.AddMinutes(  nShiftDotBackForward * tChartTimeFrameInMinutes); 
+						tRoundedTime = tRoundedTime.AddMinutes(  nShiftDotBackForward * tChartTimeFrameInMinutes); 
 					}
 					
 					
 					// A rounded time equal to the previous one written is skipped. This stops two
 					// neighbouring runs that land in the same bucket from producing a duplicate
 					// marker.
-					if (tLastTimeStamp != tParent)
+					if (tLastTimeStamp != tRoundedTime)
 					{
-						drawList.Add(new CalvilioPivotPoint(nValue, tParent));
+						drawList.Add(new CalvilioPivotPoint(nRunType, tRoundedTime));
 					}
 					
 					
-					nValue = MASTERLIST[nBarsInProgress - 1][i].PivotType;
+					nRunType = MASTERLIST[nBarsInProgress - 1][i].PivotType;
 					dTotalTime =  MASTERLIST[nBarsInProgress - 1][i].Time.ToOADate();
-					tLastTimeStamp = tParent; 
+					tLastTimeStamp = tRoundedTime; 
 					n = 1; 
 				}
 				
