@@ -809,8 +809,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						nFibCount = nFibCount + 1; 
 						if (bDrawLine)
 						{
-							double  kValue = BarsArray[0].GetLow(BarsArray[0].GetBar(drawList[i].Time)) - nAvgDotOffset * TickSize; 
-							Draw.Line(this, "Line", false, drawList[i].Time, kValue, drawList[i + 1].Time, kValue, eLongBrushColor, DashStyleHelper.Dash, 2, true);
+							double  dLinePrice = BarsArray[0].GetLow(BarsArray[0].GetBar(drawList[i].Time)) - nAvgDotOffset * TickSize; 
+							Draw.Line(this, "Line", false, drawList[i].Time, dLinePrice, drawList[i + 1].Time, dLinePrice, eLongBrushColor, DashStyleHelper.Dash, 2, true);
 							bDrawLine = false; 
 						}
 						
@@ -886,8 +886,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 							
 							if (bDrawLine)
 							{
-								double kValue = Bars.GetHigh(Bars.GetBar(drawList[i].Time)) + nAvgDotOffset * TickSize; 
-								Draw.Line(this, "Line", false, drawList[i].Time, kValue , drawList[i + 1].Time, kValue, eShortBrushColor, DashStyleHelper.Dash, 2, true);
+								double dLinePrice = Bars.GetHigh(Bars.GetBar(drawList[i].Time)) + nAvgDotOffset * TickSize; 
+								Draw.Line(this, "Line", false, drawList[i].Time, dLinePrice , drawList[i + 1].Time, dLinePrice, eShortBrushColor, DashStyleHelper.Dash, 2, true);
 								bDrawLine = false; 
 							}
 						}
