@@ -1283,17 +1283,16 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		/// </summary>
 		public void drawTimeLines()
 		{
-			DateTime tLineTime = Time[0]; 
 			DateTime tStartTime = Time[0]; 
 			DateTime tEndTime = Time[0]; 
 			
-			DateTime tPercent = Time[0]; 
-			DateTime tPercent1 = Time[0]; 
-			DateTime tPercent2 = Time[0]; 
+			DateTime tMidLineTime = Time[0]; 
+			DateTime tFirstLineTime = Time[0]; 
+			DateTime tThirdLineTime = Time[0]; 
 			
 			
 			
-			double dCheck1 = tEndTime.ToOADate()- tStartTime.ToOADate(); 
+			double dLineDate; 
 			
 			for ( int i = 1; i < drawList.Count; i++)
 			{
@@ -1303,12 +1302,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				
 				// Linear interpolation in OLE Automation days. For example, a 10:00 to 11:00
 				// interval gives 10:15, 10:30 and 10:45 at 25, 50 and 75 percent.
-				dCheck1 = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dMidLinePercentage/100)); 
-				tPercent = DateTime.FromOADate(dCheck1); 
-				dCheck1 = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dFirstLinePercentage/100)); 
-				tPercent1 = DateTime.FromOADate(dCheck1); 
-				dCheck1 = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dThirdLinePercentage/100)); 
-				tPercent2 = DateTime.FromOADate(dCheck1); 
+				dLineDate = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dMidLinePercentage/100)); 
+				tMidLineTime = DateTime.FromOADate(dLineDate); 
+				dLineDate = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dFirstLinePercentage/100)); 
+				tFirstLineTime = DateTime.FromOADate(dLineDate); 
+				dLineDate = tStartTime.ToOADate() + ((tEndTime.ToOADate()- tStartTime.ToOADate())  *  (dThirdLinePercentage/100)); 
+				tThirdLineTime = DateTime.FromOADate(dLineDate); 
 				
 				
 				
@@ -1323,15 +1322,15 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					}
 					if (bDisplayMidLine)
 					{
-						Draw.VerticalLine(this , "fifty" + i.ToString() , tPercent, eMidLine,eMidLineStyle, nMidLineWidth);
+						Draw.VerticalLine(this , "fifty" + i.ToString() , tMidLineTime, eMidLine,eMidLineStyle, nMidLineWidth);
 					}
 					if (bDisplayFirstLine)
 					{
-						Draw.VerticalLine(this , "twentyFive" + i.ToString() ,tPercent1, eFirstLine,eFirstLineStyle, nFirstLineWidth);  
+						Draw.VerticalLine(this , "twentyFive" + i.ToString() ,tFirstLineTime, eFirstLine,eFirstLineStyle, nFirstLineWidth);  
 					}
 					if (bDisplayThirdLine)
 					{
-						Draw.VerticalLine(this , "SeventyFive" + i .ToString() ,tPercent2, eThirdLine,eThirdLineStyle, nThirdLineWidth);
+						Draw.VerticalLine(this , "SeventyFive" + i .ToString() ,tThirdLineTime, eThirdLine,eThirdLineStyle, nThirdLineWidth);
 					}
 				}
 			}
