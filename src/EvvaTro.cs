@@ -929,15 +929,15 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			if (CurrentBar > 0)
 			{	
 				
-				double oMinuteCheck; 
+				double dGapMinutes; 
 				//First, check that overall time is more than the search value
 				for (int i = 0 ; i < BarsBack; i++)
 				{
 					TimeSpan TimeDifference = Time[i].Subtract(Time[i + 1]);  				
 					// Minutes and Hours ignore TimeSpan.Days, so a gap across a weekend adds only
 					// its sub-day remainder to the sum.
-					oMinuteCheck =  TimeDifference.Minutes + TimeDifference.Hours * 60; 
-					nMinuteCheck = nMinuteCheck + oMinuteCheck; 
+					dGapMinutes =  TimeDifference.Minutes + TimeDifference.Hours * 60; 
+					nMinuteCheck = nMinuteCheck + dGapMinutes; 
 					
 				}
 				
