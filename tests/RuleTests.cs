@@ -9,7 +9,7 @@ using NinjaTrader.Host;
 using NinjaTrader.NinjaScript.Indicators.OBVIVAN;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the features rest on.</summary>
 public class RuleTests
 {
 	private static string Waves3 { get { return Charts.Bars("waves3", 3 * Charts.Day, Charts.Waves); } }

@@ -13,8 +13,8 @@ using NinjaTrader.NinjaScript;
 using NinjaTrader.NinjaScript.Indicators.OBVIVAN;
 using Xunit;
 
-/// <summary>One test for each job of the indicator, run as the host joins it.</summary>
-public class JobTests
+/// <summary>One test for each feature of the indicator, run as the host joins it.</summary>
+public class FeatureTests
 {
 	[Fact]
 	public void StartStopsAtTheRefusedLicence()
